@@ -1,0 +1,5 @@
+public class HeaderColumn
+{
+    public string Name;
+    public float Width;
+}

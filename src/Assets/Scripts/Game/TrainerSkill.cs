@@ -1,0 +1,5 @@
+public class TrainerSkill
+{
+    public Skill Skill;
+    public int Cost;
+}

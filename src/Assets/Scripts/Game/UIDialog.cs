@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class UIDialog : MonoBehaviour
+{
+    public Action OnDone;
+}

@@ -1,0 +1,6 @@
+public class WorldEventType
+{
+    public string Description;
+    public string Details;
+    public WorldEventChoice[] Choices;
+}

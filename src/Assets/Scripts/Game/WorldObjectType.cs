@@ -1,0 +1,4 @@
+public class WorldObjectType
+{
+    public string[] IconAnimations;
+}

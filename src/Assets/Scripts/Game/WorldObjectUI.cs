@@ -80,17 +80,14 @@ public class WorldObjectUI : UIDialog
         
         if (ShowIcon)
         {
-            WorldObject wldObject = this.WorldObject;
-            AnimatedTextureAtlas wldObjectTexture = WorldObjectTexture;
-            
-            TextureAnimationEntry objAnimation = wldObjectTexture.Animations[wldObject.Type.IconAnimations[wldObject.Icon]];
+            TextureAnimationEntry objAnimation = WorldObjectTexture.Animations[WorldObject.Type.IconAnimations[WorldObject.Icon]];
 
-            int frame = (wldObject.Position.X + wldObject.Position.Y + Mathf.FloorToInt(Time.time / objAnimation.FrameRate)) % objAnimation.NumFrames;
+            int frame = (WorldObject.Position.X + WorldObject.Position.Y + Mathf.FloorToInt(Time.time / objAnimation.FrameRate)) % objAnimation.NumFrames;
 
-            Rect frameRect = wldObjectTexture.Entries[objAnimation.Frames[frame]].Rect;
+            Rect frameRect = WorldObjectTexture.Entries[objAnimation.Frames[frame]].Rect;
             
             float scale = 2.0f;
-            GameUI.DrawTextureScale(wldObjectTexture, objAnimation.Frames[frame], 
+            GameUI.DrawTextureScale(WorldObjectTexture, objAnimation.Frames[frame], 
                                     IconRect.x - scale * frameRect.width / 2.0f, 
                                     IconRect.y - scale * frameRect.height,
                                     scale);

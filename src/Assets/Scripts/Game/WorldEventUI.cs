@@ -56,7 +56,7 @@ public class WorldEventUI : UIDialog
             m_items = new List<Item>();
             
             Item item = ItemGenerator.GenerateRandomItem(choice.ItemQuality + (int)(Game.FameLv * 0.3),
-                                                         1.0f + (float)choice.ItemQuality * 0.2f);
+                                                         1.0f + choice.ItemQuality * 0.2f);
             m_items.Add(item);
         }
 

@@ -33,8 +33,6 @@ public class WorldMapUI : UIDialog
         MiniMapParties.filterMode = FilterMode.Point;
         MiniMapParties.wrapMode = TextureWrapMode.Clamp;
         
-        m_viewPos = new Point();
-
         Vector2 tilePos = WorldUI.Instance.WorldToTile(WorldUI.Instance.View);
 
         m_viewPos = new Point((int)tilePos.x * 2, MiniMap.height - (int)tilePos.y);
@@ -92,10 +90,10 @@ public class WorldMapUI : UIDialog
 
         Rect mapRect = GameUI.CenterRect(rectW, rectH);
 
-        Rect texRect = new Rect((float)m_viewPos.X / (float)(2 * Game.World.Tiles.Width),
-                                (float)m_viewPos.Y / (float)(Game.World.Tiles.Height),
-                                Mathf.Clamp01((float)MiniMapWidth / (float)(2 * Game.World.Tiles.Width)),
-                                Mathf.Clamp01((float)MiniMapHeight / (float)(Game.World.Tiles.Height))
+        Rect texRect = new Rect((float)m_viewPos.X / (2 * Game.World.Tiles.Width),
+                                (float)m_viewPos.Y / Game.World.Tiles.Height,
+                                Mathf.Clamp01((float)MiniMapWidth / (2 * Game.World.Tiles.Width)),
+                                Mathf.Clamp01((float)MiniMapHeight / Game.World.Tiles.Height)
         );
 
         GUI.color = Color.white;
@@ -166,10 +164,10 @@ public class WorldMapUI : UIDialog
             return;
         }
         
-        int worldX = ((int)(m_viewPos.X) + (int)((float)(GameUI.MousePosition.x - mapRect.x))) / (scale * 2);
+        int worldX = (m_viewPos.X + (int)(GameUI.MousePosition.x - mapRect.x)) / (scale * 2);
         
-        int worldY = Mathf.Max(0, (MiniMap.height * scale) - MiniMapHeight) - (int)(m_viewPos.Y);
-        worldY += ((int)(float)(GameUI.MousePosition.y - mapRect.y));
+        int worldY = Mathf.Max(0, (MiniMap.height * scale) - MiniMapHeight) - m_viewPos.Y;
+        worldY += (int)(GameUI.MousePosition.y - mapRect.y);
         worldY /= scale;
         
         Point selectedPoint = new Point(worldX, worldY);

@@ -104,11 +104,11 @@ public class WorldMapUI : UIDialog
 
         Color origColor = GUI.color;
         
-        float dt = Time.time;
+        float time = Time.time;
         
         // Draw parties with flashing color.
         
-        float sinFactor = Mathf.Sin(2.0f * Mathf.PI * dt * 1.5f) >= 0.0f ? 1 : 0;
+        float sinFactor = Mathf.Sin(2.0f * Mathf.PI * time * 1.5f) >= 0.0f ? 1 : 0;
         sinFactor *= origColor.a;
         
         Color partyColor = new Color(origColor.r, origColor.g, origColor.b, sinFactor);

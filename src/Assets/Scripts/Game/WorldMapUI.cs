@@ -123,7 +123,7 @@ public class WorldMapUI : UIDialog
         bool scrollUp = m_viewPos.Y < (MiniMap.height - MiniMapHeight);
         
         if (GameUI.Button(mapRect.x + (mapRect.width - GameUI.ButtonWidth) / 2.0f,
-                          mapRect.y - GameUI.ButtonSpacing - 13.0f,
+                          mapRect.y - GameUI.ButtonSpacing - GameUI.ButtonHeight,
                           m_scrollUp, scrollUp))
         {
             m_viewPos.Y += 8;
@@ -155,7 +155,7 @@ public class WorldMapUI : UIDialog
 
         bool scrollLeft = (m_viewPos.X > 0);
         
-        if (GameUI.Button(mapRect.x - GameUI.ButtonSpacing - 13.0f,
+        if (GameUI.Button(mapRect.x - GameUI.ButtonSpacing - GameUI.ButtonHeight,
                           mapRect.y + (mapRect.height - GameUI.ButtonHeight) / 2.0f,
                           m_scrollLeft, scrollLeft))
         {
